@@ -1,0 +1,79 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using System.Xml.Serialization;
+using System.Collections.Generic;
+using System.Linq;
+using System;
+
+public class MakeAWord : MonoBehaviour {
+	public static MakeAWord instance = null;
+	public Text MakeAword;
+	public static int characterPlaceValue;
+	int LengthOfList;
+	int WordToMakeId;
+	public GameObject characterOfWord;
+	string letter;
+	char[] lettersOfWord;
+	string wordtomake;
+	int lenghtOfword;
+	int i = 0;
+	public static string WordFromXmlScript;
+	void Awake()
+	{
+		MakeAword.text = string.Empty;
+		instance = this;
+		WordToMakeId = PlayerPrefs.GetInt("WordToMakeId");
+	}
+	IEnumerator coroutineToStop;
+	void Update()
+	{
+		Texture Letter = Resources.Load(letter) as Texture;
+		characterOfWord.GetComponent<Renderer>().sharedMaterial.mainTexture = Letter;
+		if(HomeSceneManager.WordDayCompleted)
+		{
+			WordToMakeId++;
+			PlayerPrefs.SetInt("WordToMakeId", WordToMakeId);
+			Debug.Log(PlayerPrefs.GetInt("WordToMakeId"));
+			DisplayWord();
+			HomeSceneManager.WordDayCompleted = false;
+		}
+	}
+
+	public void DisplayWord()
+	{
+		LengthOfList = XMLParsing.instance.Players.Count;
+		WordFromXmlScript = XMLParsing.instance.Players[WordToMakeId].name;
+		PlayerPrefs.SetString("WordOfTheDay", WordFromXmlScript);
+		wordtomake = WordFromXmlScript.ToLower();
+		lettersOfWord = wordtomake.ToArray();
+		lenghtOfword = lettersOfWord.Length - 1;
+		letterToIlluminate (characterPlaceValue);
+		letter = lettersOfWord[characterPlaceValue].ToString();
+	}
+
+	public void letterToIlluminate(int y)
+	{
+		string letterToIlluminate1 = WordFromXmlScript.Substring(0, y);
+		string letterToIlluminate2 = WordFromXmlScript.Substring(y);
+		MakeAword.text = "<color=white>"+ letterToIlluminate1 + "</color>" + letterToIlluminate2;
+	}
+
+	public void letterCollected()
+	{
+		if(characterPlaceValue < lenghtOfword)
+		{
+
+			characterPlaceValue++;
+			letter = lettersOfWord[characterPlaceValue].ToString();
+			letterToIlluminate (characterPlaceValue);
+			Debug.Log(characterPlaceValue);
+		}
+		else
+		{
+			characterPlaceValue = 0;
+			Debug.Log(characterPlaceValue);
+			ScoreManager.instance.BalloonCollected(100);
+		}
+	}
+}
