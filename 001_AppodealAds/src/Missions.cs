@@ -113,10 +113,10 @@ public class Missions : MonoBehaviour
 	/// </summary>
 	public void FriendMissionCompleted()
 	{
-		// The flag is written one call after the count reaches the target. With FriendsToMake = 5,
-		// calls one to five raise the count to 5 and the sixth call writes the flag and resets the
-		// count to 0.
-		if (FriendsCount < FriendsToMake)
+		// The flag is written on the call that reaches the target. With FriendsToMake = 5, calls
+		// one to four raise the count to 4 and the fifth call writes the flag and resets the count
+		// to 0.
+		if (FriendsCount < FriendsToMake - 1)
 		{
 
 			FriendsCount++;
@@ -136,9 +136,8 @@ public class Missions : MonoBehaviour
 	/// </summary>
 	public void BalloonMissionCompleted()
 	{
-		// Same counting rule as friends: BalloonsToCollect + 1 calls are needed before the flag is
-		// written.
-		if (balloonCount < BalloonsToCollect)
+		// Same counting rule as friends: the flag is written on call BalloonsToCollect.
+		if (balloonCount < BalloonsToCollect - 1)
 		{
 
 			balloonCount++;
@@ -156,9 +155,9 @@ public class Missions : MonoBehaviour
 	/// </summary>
 	public void DistanceMissionCompleted()
 	{
-		// Same counting rule again: the flag is written on call DistanceToCover + 1, and the count
+		// Same counting rule again: the flag is written on call DistanceToCover, and the count
 		// then restarts at 0.
-		if (distanceCount < DistanceToCover)
+		if (distanceCount < DistanceToCover - 1)
 		{
 
 			distanceCount++;

@@ -90,10 +90,11 @@ public class SwipeGesture : MonoBehaviour
                                     StartCoroutine( playerController.instance.RollPlayer());
                                 }
                             }
+                            else break;
 
                         }
-                        // Clearing isSwipe here means OnTriggerStay sees it true only while a
-                        // touch is in progress.
+                        // Any other touch clears isSwipe; a horizontal swipe keeps it, so that
+                        // OnTriggerStay can turn on it.
                         isSwipe = false;
                         break;
 

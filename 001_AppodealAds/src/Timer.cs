@@ -94,7 +94,7 @@ public class Timer : MonoBehaviour {
             }
 
             // Minutes run from 59 down to 1. Reaching 0 takes an hour and shows 59.
-            if (minutes <= 0)
+            if (minutes == 0)
             {
                 hours--;
                 minutes = 59;
@@ -180,7 +180,7 @@ public class Timer : MonoBehaviour {
                 // Same day: the elapsed seconds are split into h/m/s and taken from the saved
                 // fields, e.g. 3725 s takes 1 h, 2 min and 5 s. The fields may go negative and are
                 // passed on as they are.
-                if (PlayerPrefs.GetInt("CurrentDayForWord") <= DateTime.Now.DayOfYear)
+                if (PlayerPrefs.GetInt("CurrentDayForWord") == DateTime.Now.DayOfYear)
                 {
                     diffOfTimeInSecs = ResumeTimeforWord - currentTimeforWord;
                     if (diffOfTimeInSecs < 60) { PlayerPrefs.SetInt("SecInWord", PlayerPrefs.GetInt("SecInWord") - diffOfTimeInSecs); }

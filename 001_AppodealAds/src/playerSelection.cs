@@ -157,7 +157,7 @@ public class playerSelection : MonoBehaviour {
 		prevAngle = angle;
 		startTime = Time.time;
 		angle -=90f;
-		characterParent.transform.localEulerAngles = new Vector3 (0f, Mathf.Lerp (prevAngle, angle, (Time.time - startTime) * 0.2f), 0);
+		characterParent.transform.localEulerAngles = new Vector3 (0f, angle, 0);
 	}
 
 	public void onRightClick()
@@ -165,6 +165,6 @@ public class playerSelection : MonoBehaviour {
 		prevAngle = angle;
 		startTime = Time.time;
 		angle +=90f;
-		characterParent.transform.localEulerAngles = new Vector3 (0f, Mathf.Lerp (prevAngle, angle, (Time.time - startTime) * 0.2f), 0);
+		characterParent.transform.localEulerAngles = new Vector3 (0f, angle, 0);
 	}
 }
