@@ -106,7 +106,7 @@ public class RunTests : Harness
         Play("wait 12");
         Assert.False(passed.activeSelf);
         Play("wait 8.1");
-        Assert.Single(Obj("PowerUps").transform.children(), p => p.activeSelf);
+        Assert.Single(Engine.Objects, go => go.transform.parent == Obj("PowerUps").transform && go.activeSelf);
         Show("2X item");
         Play("enter 2X item\nwait 0.05");
         Assert.True(Active("PowerUpBar"));
@@ -278,13 +278,5 @@ public class RunTests : Harness
             Play("wait 1.25");
         }
         Assert.Equal("false", PlayerPrefs.GetString("PlayTutorial"));
-    }
-}
-
-static class TransformExtensions
-{
-    public static System.Collections.Generic.IEnumerable<GameObject> children(this Transform t)
-    {
-        for (int i = 0; i < 9; i++) yield return t.GetChild(i).gameObject;
     }
 }
