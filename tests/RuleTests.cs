@@ -99,7 +99,7 @@ public class RuleTests : Harness
     void Crash()
     {
         Play("click UImanager.Retart\nwait 2.5\nenter scene1collider\nwait 0.05");
-        Play("hit " + Engine.Objects.First(go => go.name.StartsWith("car") && go.activeInHierarchy).name + "\nwait 1");
+        Play("hit " + ActiveCar().name + "\nwait 1");
     }
 
     [Fact]

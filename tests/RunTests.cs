@@ -5,8 +5,6 @@ using Xunit;
 /// <summary>The jobs of the run, G1 to G12.</summary>
 public class RunTests : Harness
 {
-    static GameObject ActiveCar() { return Engine.Objects.First(go => go.name.StartsWith("car") && go.activeInHierarchy); }
-
     [Fact]
     public void G1_RunStartsAfterTwoSecondsSpeedsUpAndSteersWithinTheLane()
     {

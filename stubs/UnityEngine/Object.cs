@@ -35,7 +35,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject source = original is Component ? ((Component)(Object)original).gameObject : (GameObject)(Object)original;
+            var source = (GameObject)(Object)original;
             var map = new Dictionary<Object, Object>();
             GameObject copy = Copy(source, null, map);
             copy.name = source.name + "(Clone)";
@@ -48,7 +48,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            Transform t = copy is Component ? ((Component)(Object)copy).transform : ((GameObject)(Object)copy).transform;
+            Transform t = ((GameObject)(Object)copy).transform;
             t.position = position;
             t.localEulerAngles = rotation.eulerAngles;
             return copy;
