@@ -91,7 +91,7 @@ namespace UnityEngine
             SceneManagement.SceneManager.loader(level);
             building = false;
             foreach (GameObject go in objects.ToArray())
-                if (go.activeInHierarchy) Woken(go);
+                if (go.transform.parent == null) Woken(go);
         }
 
         internal static void Woken(GameObject root)
