@@ -96,6 +96,19 @@ public class RuleTests : Harness
         Assert.Equal("22 : 58 : 29", Text("MakeAWordtimer"));
     }
 
+    [Fact]
+    public void TimerKeepsExactTimeAcrossTheMinuteAndTheHour()
+    {
+        PlayerPrefs.SetInt("HrsInWord", 23);
+        PlayerPrefs.SetInt("MinInWord", 1);
+        PlayerPrefs.SetInt("SecInWord", 2);
+        Start();
+        Play("wait 3.05");
+        Assert.Equal("23 : 0 : 59", Text("MakeAWordtimer"));
+        Play("wait 59");
+        Assert.Equal("22 : 59 : 60", Text("MakeAWordtimer"));
+    }
+
     void Crash()
     {
         Play("click UImanager.Retart\nwait 2.5\nenter scene1collider\nwait 0.05");
@@ -172,7 +185,7 @@ public class RuleTests : Harness
     }
 
     [Fact]
-    public void NoBarrierWhileFlying()
+    public void NoBarrierWhileFlyingAndTheNextFifthBalloonAfterLandingBringsOne()
     {
         StartRun();
         Show("Cape_powerup_icon");
@@ -180,6 +193,11 @@ public class RuleTests : Harness
         Assert.Equal(6, All("balloon(Clone)").Count(balloon => balloon.transform.parent == null));
         Assert.Empty(All("barrier(Clone)"));
         Assert.True(All("balloon(Clone)").First().transform.position.y > 6f);
+        Play("wait 5\nenter scene1collider\nwait 1\nenter scene3collider\nwait 1.1");
+        Assert.False(playerController.flying);
+        Assert.Empty(All("barrier(Clone)"));
+        Play("wait 1.05");
+        Assert.Single(All("barrier(Clone)"));
     }
 
     [Fact]

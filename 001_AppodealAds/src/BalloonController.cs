@@ -23,9 +23,9 @@ public class BalloonController : MonoBehaviour
 
     public void createBalloon(GameObject endpoint,GameObject SceneName)
     {
-        // Counts every call; on the fifth call while not flying an obstacle spawns and the count
-        // restarts.
-        count++;
+        // Counts every call from 1 to 5 and restarts after the fifth; on the fifth call while not
+        // flying an obstacle spawns.
+        count = count % 5 + 1;
 
         // Yaw must lie within one degree of 270, 180, 90 or 0; Unity reports it in 0..360, so the
         // 0 case only catches 0 to 1, and other yaws spawn nothing.

@@ -93,14 +93,8 @@ public class Timer : MonoBehaviour {
 
             }
 
-            // Minutes run from 59 down to 1. Reaching 0 takes an hour and shows 59.
-            if (minutes == 0)
-            {
-                hours--;
-                minutes = 59;
-
-            }
-            else if (minutes < 0) { minutes = 60 + minutes; hours--; }
+            // Minutes run from 59 down to 0. Going below 0 takes an hour.
+            if (minutes < 0) { minutes = 60 + minutes; hours--; }
 
             // Past the last hour the day ends. WordDayCompleted stays true for 2 s, then the timer
             // resets to 23:59:60 and keeps running.

@@ -43,19 +43,22 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Behaviours())
                 if (mb.started && Live(mb)) Send(mb, "Update", null);
             foreach (Coroutine c in coroutines.ToArray())
-                if (!c.done && frame >= c.frame && Time.time >= c.waitUntil) Step(c);
+                if (!c.done && frame >= c.frame && Due(c.waitUntil)) Step(c);
             coroutines.RemoveAll(c => c.done);
             foreach (Invocation i in invokes.ToArray())
             {
                 if (i.owner.destroyed) { invokes.Remove(i); continue; }
-                if (Time.time < i.at || !invokes.Contains(i)) continue;
+                if (!Due(i.at) || !invokes.Contains(i)) continue;
                 if (i.rate < 0) invokes.Remove(i); else i.at += i.rate;
                 Send(i.owner, i.method, null);
             }
             foreach (var d in destroys.ToArray())
-                if (d.Value <= Time.time) { destroys.Remove(d); DestroyNow(d.Key); }
+                if (Due(d.Value)) { destroys.Remove(d); DestroyNow(d.Key); }
             if (pendingLevel >= 0) Load();
         }
+
+        // A time is due on the frame nearest to it: summing 1/60 in floats runs a little late.
+        static bool Due(float at) { return Time.time >= at - 0.5f / 60f; }
 
         static bool Live(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }
 
