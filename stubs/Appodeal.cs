@@ -1,6 +1,6 @@
-// Stand-in for the Appodeal ad SDK. No ad network can be reached: cache marks an ad type loaded
-// at once and a loaded type stays loaded; show prints the ad and calls the listeners as a shown
-// and closed ad would.
+// Stand-in for the Appodeal ad SDK. No ad network can be reached: initialize and cache mark the
+// ad types given loaded at once and a loaded type stays loaded; a loaded banner (4) serves the
+// bottom banner (8); show prints the ad and calls the listeners as a shown and closed ad would.
 using System;
 using AppodealAds.Unity.Common;
 using UnityEngine;
@@ -11,14 +11,14 @@ namespace AppodealAds.Unity.Api
     {
         public const int INTERSTITIAL = 1;
         public const int VIDEO = 2;
-        public const int REWARDED_VIDEO = 4;
+        public const int REWARDED_VIDEO = 128;
 
         static int loaded;
         static IInterstitialAdListener interstitialListener;
         static IVideoAdListener videoListener;
         static IRewardedVideoAdListener rewardedVideoListener;
 
-        public static void initialize(string appKey, int adTypes) { Debug.Log("Appodeal: initialized for ad types " + adTypes); }
+        public static void initialize(string appKey, int adTypes) { loaded |= adTypes; Debug.Log("Appodeal: initialized for ad types " + adTypes); }
         public static void setInterstitialCallbacks(IInterstitialAdListener listener) { interstitialListener = listener; }
         public static void setVideoCallbacks(IVideoAdListener listener) { videoListener = listener; }
         public static void setRewardedVideoCallbacks(IRewardedVideoAdListener listener) { rewardedVideoListener = listener; }
@@ -31,7 +31,7 @@ namespace AppodealAds.Unity.Api
             if ((adTypes & REWARDED_VIDEO) != 0 && rewardedVideoListener != null) rewardedVideoListener.onRewardedVideoLoaded();
         }
 
-        public static bool isLoaded(int adTypes) { return (loaded & adTypes) == adTypes; }
+        public static bool isLoaded(int adTypes) { return (((loaded & 4) != 0 ? loaded | 8 : loaded) & adTypes) == adTypes; }
 
         public static bool show(int adTypes)
         {

@@ -30,13 +30,12 @@ public class HomeTests : Harness
             Play("click HomeSceneManager." + menu.Item1);
             Assert.True(Active(menu.Item2));
             Assert.False(Active("MainPanel"));
+            Assert.EndsWith("Appodeal.banner show." + Environment.NewLine, Said);
             Play("click HomeSceneManager.closeMenu");
             Assert.False(Active(menu.Item2));
             Assert.True(Active("MainPanel"));
+            Assert.EndsWith("Appodeal.hide" + Environment.NewLine, Said);
         }
-        Assert.Contains("Appodeal.banner cache.", Said);
-        Assert.Contains("Appodeal.banner show.", Said);
-        Assert.EndsWith("Appodeal.hide" + Environment.NewLine, Said);
     }
 
     [Fact]
