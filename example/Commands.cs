@@ -20,7 +20,8 @@ namespace Example
             string arg = words.Length > 1 ? words[1] : "";
             switch (words[0])
             {
-                case "wait": for (int i = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) * 60f); i > 0; i--) Frame(); break;
+                case "wait": for (int i = (int)Math.Round(Number(arg) * 60f); i > 0; i--) Frame(); break;
+                case "tilt": Input.acceleration = new Vector3(Number(arg), 0f, 0f); break;
                 case "click": Click(arg); break;
                 case "press": Input.held.Add(Enum.Parse<KeyCode>(arg)); break;
                 case "release": Input.held.Remove(Enum.Parse<KeyCode>(arg)); break;
@@ -32,6 +33,7 @@ namespace Example
                     break;
                 case "exit":
                     GameObject left = inside.LastOrDefault(go => go.name == arg);
+                    if (left == null) throw new ArgumentException("The player is not inside " + arg);
                     inside.Remove(left);
                     Receiver().SendMessage("OnTriggerExit", left.GetComponent<Collider>());
                     break;
@@ -70,12 +72,23 @@ namespace Example
             return found;
         }
 
+        static float Number(string arg)
+        {
+            float number;
+            if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out number)) throw new ArgumentException("Not a number: " + arg);
+            return number;
+        }
+
         static void Click(string target)
         {
             int dot = target.LastIndexOf('.');
-            Type type = typeof(HomeSceneManager).Assembly.GetTypes().First(t => t.Name == target.Substring(0, dot));
-            Component component = Engine.Objects.Select(go => go.GetComponent(type)).Last(c => c != null);
-            try { type.GetMethod(target.Substring(dot + 1)).Invoke(component, null); }
+            string className = target.Substring(0, Math.Max(dot, 0));
+            Type type = typeof(HomeSceneManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == className);
+            Component component = type == null ? null : Engine.Objects.Select(go => go.GetComponent(type)).LastOrDefault(c => c != null);
+            if (component == null) throw new ArgumentException("No loaded component of class " + className);
+            MethodInfo method = type.GetMethod(target.Substring(dot + 1), Type.EmptyTypes);
+            if (method == null) throw new ArgumentException("No public method without arguments named " + target);
+            try { method.Invoke(component, null); }
             catch (TargetInvocationException e) { Console.WriteLine(e.InnerException); }
         }
 
