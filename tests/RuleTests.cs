@@ -63,7 +63,7 @@ public class RuleTests : Harness
     public void TimerCatchesUpAfterAPauseThatEndsTheNextDay()
     {
         Start();
-        PauseAndResume(DateTime.Now.DayOfYear - 1, SecondsOfDay + 60);
+        PauseAndResume(DateTime.Now.AddDays(-1).DayOfYear, SecondsOfDay + 60);
         Assert.Equal(0, PlayerPrefs.GetInt("HrsInWord"));
         Assert.Equal(0, PlayerPrefs.GetInt("MinInWord"));
         Assert.False(HomeSceneManager.WordDayCompleted);
@@ -73,7 +73,7 @@ public class RuleTests : Harness
     public void TimerEndsTheDayAfterAPauseOfADayOrMore()
     {
         Start();
-        PauseAndResume(DateTime.Now.DayOfYear - 2, SecondsOfDay - 60);
+        PauseAndResume(DateTime.Now.AddDays(-2).DayOfYear, SecondsOfDay + 60);
         Assert.Equal(23, PlayerPrefs.GetInt("HrsInWord"));
         Assert.Equal(59, PlayerPrefs.GetInt("MinInWord"));
         Assert.Equal(60, PlayerPrefs.GetInt("SecInWord"));
@@ -107,6 +107,20 @@ public class RuleTests : Harness
         Assert.Equal("23 : 0 : 59", Text("MakeAWordtimer"));
         Play("wait 59");
         Assert.Equal("22 : 59 : 60", Text("MakeAWordtimer"));
+    }
+
+    [Fact]
+    public void ANewWordStartsAtItsFirstLetterAndTheListStartsAgainAfterTheLast()
+    {
+        PlayerPrefs.SetInt("WordToMakeId", 24);
+        StartRun();
+        Play("enter CharaterToCollect\nenter CharaterToCollect\nenter CharaterToCollect\nenter CharaterToCollect\nenter CharaterToCollect");
+        PauseAndResume(DateTime.Now.AddDays(-2).DayOfYear, SecondsOfDay);
+        Play("wait 0.05");
+        Assert.Equal("<color=white></color>Zulu", Text("MakeAword"));
+        PauseAndResume(DateTime.Now.AddDays(-2).DayOfYear, SecondsOfDay);
+        Play("wait 0.05");
+        Assert.Equal("Alpha", PlayerPrefs.GetString("WordOfTheDay"));
     }
 
     void Crash()
@@ -207,6 +221,8 @@ public class RuleTests : Harness
         Play("wait 2.5\npress LeftArrow\nwait 0.5\nrelease LeftArrow\nwait 0.6");
         Assert.Equal(0f, Player.localEulerAngles.y, 3);
         Play("enter turnDetector\npress RightArrow\nwait 0.05\nrelease RightArrow\nexit turnDetector\nwait 0.6");
+        Assert.Equal(0f, Player.localEulerAngles.y, 3);
+        Play("swipe left\nswipe tap\nenter turnDetector\nswipe up\nexit turnDetector\nwait 0.6");
         Assert.Equal(0f, Player.localEulerAngles.y, 3);
     }
 

@@ -60,7 +60,7 @@ public class RunTests : Harness
     public void G3_JumpAndRollByKeyAndBySwipe()
     {
         StartRun();
-        Play("wait 2.5\npress UpArrow\nwait 0.02\nrelease UpArrow\nwait 1.1");
+        Play("wait 2.5\npress UpArrow\nwait 0.5\nrelease UpArrow\nwait 0.6");
         Assert.Equal(2.3f, Player.position.y, 3);
         Play("swipe up\nwait 1.1");
         Assert.Equal(4.6f, Player.position.y, 3);
@@ -126,7 +126,7 @@ public class RunTests : Harness
 
         Play("wait 9");
         Show("speedBooster");
-        Play("enter speedBooster");
+        Play("enter speedBooster\nwait 0.5\nenter speedBooster");
         float z = Player.position.z;
         Play("wait 1");
         Assert.True(Player.position.z - z > 40f);
@@ -135,6 +135,7 @@ public class RunTests : Harness
         z = Player.position.z;
         Play("wait 1");
         Assert.True(Player.position.z - z < 10f);
+        Assert.True(Active("turnDetector") && Active("rightturnDetector"));
 
         Show("Cape_powerup_icon");
         Play("enter Cape_powerup_icon\nwait 1.1");
@@ -162,6 +163,7 @@ public class RunTests : Harness
         Assert.Equal("l", Obj("CharaterToCollect").GetComponent<Renderer>().sharedMaterial.mainTexture.name);
         Play("enter CharaterToCollect\nenter CharaterToCollect\nenter CharaterToCollect\nenter CharaterToCollect");
         Assert.Equal(100, PlayerPrefs.GetInt("TotalBalloons"));
+        Assert.Equal("<color=white></color>Alpha", Text("MakeAword"));
         Assert.False(Active("LetterHolder"));
     }
 
@@ -207,7 +209,10 @@ public class RunTests : Harness
         GameObject car = ActiveCar();
         Play("seen " + car.name + "\nwait 2");
         Assert.Equal(180f, car.transform.localEulerAngles.y, 3);
-        Play("wait 3.1");
+        float carZ = car.transform.localPosition.z;
+        Play("wait 1");
+        Assert.Equal(-3f, car.transform.localPosition.z - carZ, 1);
+        Play("wait 2.1");
         Assert.True(car.GetComponent<AudioSource>().isPlaying);
         Play("enter scene2collider\nwait 1.1");
         GameObject barrier = Obj("barrier(Clone)");

@@ -28,7 +28,7 @@ public class BalloonController : MonoBehaviour
         count = count % 5 + 1;
 
         // Yaw must lie within one degree of 270, 180, 90 or 0; Unity reports it in 0..360, so the
-        // 0 case only catches 0 to 1, and other yaws spawn nothing.
+        // 0 case catches 359 to 360 and 0 to 1, and other yaws spawn nothing.
         if (SceneName.transform.localEulerAngles.y > 269 && SceneName.transform.localEulerAngles.y < 271)
         {
             // Track runs along x here, so x stays at Initialposition and z is randomised across
@@ -64,7 +64,7 @@ public class BalloonController : MonoBehaviour
             count=0;
             }
         }
-        else if (SceneName.transform.localEulerAngles.y > -1 &&
+        else if (SceneName.transform.localEulerAngles.y > 359 ||
 SceneName.transform.localEulerAngles.y < 1)
         {
             GameObject spwnBalloon = (GameObject)Instantiate(balloonFormation[0], new Vector3(Random.Range(endpoint.transform.position.x - 0.60735f, endpoint.transform.position.x + 0.8f), endpoint.transform.position.y - HeightOfBalloonInstantiate, Initialposition.transform.position.z), Quaternion.Euler(0,SceneName.transform.localEulerAngles.y,0));
@@ -110,7 +110,7 @@ SceneName.transform.localEulerAngles.y < 1)
  					GameObject spwnBalloon = (GameObject)Instantiate (balloonFormation [0], new Vector3 (CarsController.instance.cars [6].transform.position.x-4, CarsController.instance.cars [6].transform.position.y+0.8f, CarsController.instance.cars [6].transform.position.z), Quaternion.Euler (0, CarsController.instance.carParent.transform.localEulerAngles.y, 0));
 					spwnBalloon.transform.parent = 	CarsController.instance.cars [6].transform;
  					once = true;
-                } else if (CarsController.instance.carParent.transform.localEulerAngles.y > -1 &&
+                } else if (CarsController.instance.carParent.transform.localEulerAngles.y > 359 ||
                     CarsController.instance.carParent.transform.localEulerAngles.y < 1) {
  					GameObject spwnBalloon = (GameObject)Instantiate (balloonFormation [0], new Vector3 (CarsController.instance.cars [0].transform.position.x+0.1f, CarsController.instance.cars [0].transform.position.y+0.6f, CarsController.instance.cars [0].transform.position.z-4.75f), Quaternion.Euler (0, CarsController.instance.carParent.transform.localEulerAngles.y, 0));
 					spwnBalloon.transform.parent = 	CarsController.instance.cars [0].transform;

@@ -51,7 +51,7 @@ public class CarsController : MonoBehaviour
             cars [modelNo].transform.position = new Vector3 (CarInitialposition.transform.position.x+25f, EndPoint.transform.position.y,
                 Random.Range (EndPoint.transform.position.z-0.6735f, EndPoint.transform.position.z+0.8f));
         }
-        if (SceneName.transform.localEulerAngles.y < 1 && SceneName.transform.localEulerAngles.y > -1) {
+        if (SceneName.transform.localEulerAngles.y < 1 || SceneName.transform.localEulerAngles.y > 359) {
          
             cars [modelNo].transform.position = new Vector3 (Random.Range (EndPoint.transform.position.x-0.6735f, EndPoint.transform.position.x+0.8f),
                 EndPoint.transform.position.y - 0.0157f, CarInitialposition.transform.position.z+25f);

@@ -7,7 +7,7 @@ using UnityEngine;
 public class MOving_Animals : MonoBehaviour
 {
     Vector3 viewPos;
-    static int placeValue;
+    int placeValue;
     bool once;
     public GameObject[] movingCharacters;
     public ParticleSystem iceEffect;
@@ -27,8 +27,7 @@ public class MOving_Animals : MonoBehaviour
             // approach.
             if (viewPos.z < 15 && !once)
             {
-                // Static, so every instance shares the last pick. Needs at least four entries in
-                // movingCharacters.
+                // Each instance keeps its own pick. Needs at least four entries in movingCharacters.
                 placeValue = Random.Range(0, 4);
                 movingCharacters[placeValue].SetActive(true);
                 once = true;

@@ -35,6 +35,7 @@ public class MakeAWord : MonoBehaviour {
 			WordToMakeId++;
 			PlayerPrefs.SetInt("WordToMakeId", WordToMakeId);
 			Debug.Log(PlayerPrefs.GetInt("WordToMakeId"));
+			characterPlaceValue = 0;
 			DisplayWord();
 			HomeSceneManager.WordDayCompleted = false;
 		}
@@ -43,7 +44,7 @@ public class MakeAWord : MonoBehaviour {
 	public void DisplayWord()
 	{
 		LengthOfList = XMLParsing.instance.Players.Count;
-		WordFromXmlScript = XMLParsing.instance.Players[WordToMakeId].name;
+		WordFromXmlScript = XMLParsing.instance.Players[WordToMakeId % LengthOfList].name;
 		PlayerPrefs.SetString("WordOfTheDay", WordFromXmlScript);
 		wordtomake = WordFromXmlScript.ToLower();
 		lettersOfWord = wordtomake.ToArray();
@@ -72,6 +73,8 @@ public class MakeAWord : MonoBehaviour {
 		else
 		{
 			characterPlaceValue = 0;
+			letter = lettersOfWord[characterPlaceValue].ToString();
+			letterToIlluminate (characterPlaceValue);
 			Debug.Log(characterPlaceValue);
 			ScoreManager.instance.BalloonCollected(100);
 		}

@@ -19,8 +19,8 @@ public class Scene1 : MonoBehaviour {
     void Update()
     {
         // Which world axis the side limits use depends on the facing, within ±1°: z at 90° or
-        // 270°, x at 0° or 180°. eulerAngles.y lies in 0 to 360, so the last branch matches only
-        // below 1°. Near 359° no branch runs and the previous values stay.
+        // 270°, x at 0° or 180°. eulerAngles.y lies in 0 to 360, so the last branch matches below
+        // 1° and above 359°.
         if(transform.eulerAngles.y < 271  && transform.eulerAngles.y > 269)
         {
             left = LeftLimit.transform.position.z;
@@ -36,7 +36,7 @@ public class Scene1 : MonoBehaviour {
             left = LeftLimit.transform.position.z;
             right = RightLimit.transform.position.z;
         }
-        else if (transform.eulerAngles.y < 1 && transform.eulerAngles.y > -1)
+        else if (transform.eulerAngles.y < 1 || transform.eulerAngles.y > 359)
         {
             left = LeftLimit.transform.position.x;
             right = RightLimit.transform.position.x;

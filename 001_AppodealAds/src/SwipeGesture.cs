@@ -46,6 +46,7 @@ public class SwipeGesture : MonoBehaviour
                 {
                     case TouchPhase.Began:
                         isSwipe = true;
+                        swipeType = Vector2.zero;
                         fingerStartTime = Time.time;
                         fingerStartPos = touch.position;
                         break;

@@ -198,8 +198,9 @@ public class Timer : MonoBehaviour {
                     // 3600 + 3600 = 7200.
                     LastDayRemainingTime = 24 * 3600 - currentTimeforWord;
                     diffOfTimeInSecs = ResumeTimeforWord + LastDayRemainingTime;
-                    // A gap of a full day or more resets the timer to 23:59:60 and ends the day.
-                    if (diffOfTimeInSecs < 24 * 3600)
+                    // A gap of a full day or more, or a pause two or more days back, resets the
+                    // timer to 23:59:60 and ends the day.
+                    if (diffOfTimeInSecs < 24 * 3600 && PlayerPrefs.GetInt("CurrentDayForWord") == DateTime.Now.AddDays(-1).DayOfYear)
                     {
                         int secs = diffOfTimeInSecs % 60; int noOfMins = Mathf.FloorToInt(diffOfTimeInSecs / 60); int hrs = Mathf.FloorToInt(noOfMins / 60); int mins = noOfMins % 60;
                         PlayerPrefs.SetInt("SecInWord", PlayerPrefs.GetInt("SecInWord") - secs); PlayerPrefs.SetInt("MinInWord", PlayerPrefs.GetInt("MinInWord") - mins); PlayerPrefs.SetInt("HrsInWord", PlayerPrefs.GetInt("HrsInWord") - hrs);

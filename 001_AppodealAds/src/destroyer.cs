@@ -10,7 +10,7 @@ public class destroyer : MonoBehaviour
 {
     #region Veriable declaration
     public Vector3 viewPos;
-    private static bool once;
+    private bool once;
 
     #endregion
 
@@ -22,7 +22,7 @@ public class destroyer : MonoBehaviour
     }
     void OnEnable()
     {
-
+        once = false;
     }
 
     void OnBecameVisible()
@@ -55,13 +55,14 @@ public class destroyer : MonoBehaviour
              
            
             // Inside the band 29.5 to 30 units ahead, the car is turned to yaw 180 and starts
-            // moving.
-            if (viewPos.z < 30 && viewPos.z > 29.5 && gameObject.activeSelf == true)
+            // moving, once each time it is activated.
+            if (viewPos.z < 30 && viewPos.z > 29.5 && gameObject.activeSelf == true && !once)
             {
 
 
-                gameObject.transform.localEulerAngles = new Vector3(gameObject.transform.localEulerAngles.x, 180, gameObject.transform.localEulerAngles.x);
+                gameObject.transform.localEulerAngles = new Vector3(gameObject.transform.localEulerAngles.x, 180, gameObject.transform.localEulerAngles.z);
                 StartCoroutine(moveCar());
+                once = true;
             }
            
 

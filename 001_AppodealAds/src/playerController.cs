@@ -229,7 +229,9 @@ public class playerController : MonoBehaviour
 			PlayerHit.gameObject.SetActive(false);
 		}
 
-		if (PlayerHit.gameObject.name == "speedBooster")
+		// A booster taken while one runs (speed 25) is passed by, so the speed kept to go back to
+		// is never the boosted one.
+		if (PlayerHit.gameObject.name == "speedBooster" && speed != 25f)
 		{
 			SoundController.instance.PlayPowerUpSound();
 			PowerUpCollected = true;
@@ -396,7 +398,7 @@ public class playerController : MonoBehaviour
 					}	
 				}
 			}
-			else if (transform.localEulerAngles.y < 1 && transform.localEulerAngles.y > -1)
+			else if (transform.localEulerAngles.y < 1 || transform.localEulerAngles.y > 359)
 			{
 				if(leftLimit < rightLimit)
 				{
@@ -425,12 +427,12 @@ public class playerController : MonoBehaviour
 			}
 			
 			
-			if (Input.GetKey(KeyCode.UpArrow)) 
+			if (Input.GetKeyDown(KeyCode.UpArrow)) 
 			{
 				isBringingBacktoDefaultYPos = false;
 				StartCoroutine(jumpPlayer());
 			}
-			if (Input.GetKey(KeyCode.DownArrow)) 
+			if (Input.GetKeyDown(KeyCode.DownArrow)) 
 			{
 				isBringingBacktoDefaultYPos = false;
 				StartCoroutine(RollPlayer());
@@ -446,7 +448,7 @@ public class playerController : MonoBehaviour
 		
 		if (speed<=10f)
 			speed = speed + 0.5f;
-		if(animSpeed != 2f)
+		if(animSpeed < 2f)
 		animSpeed =animSpeed + 0.02f;
 		yield return new WaitForSeconds(1);
 		
@@ -479,7 +481,7 @@ public class playerController : MonoBehaviour
 			yield return new WaitForSeconds(SelectedPlayer.GetComponent<Animation>().GetClip("Duck").length);
 			
 			animal[0].GetComponent<BoxCollider>().center = new Vector3(0.00153f, 0.2022f, 0.02f);
-			animal[0].GetComponent<BoxCollider>().size = new Vector3(0.16f, -0.42F, 0.17f);
+			animal[0].GetComponent<BoxCollider>().size = new Vector3(0.16f, 0.42F, 0.17f);
 			SelectedPlayer.GetComponent<Animation>().Play("Run");
 		}	
 	}
@@ -521,14 +523,14 @@ public class playerController : MonoBehaviour
 
 		RightTurn = GameObject.Find("rightturnDetector");
 		LeftTurn = GameObject.Find("turnDetector");
-		RightTurn.SetActive(false);
-		LeftTurn.SetActive(false);
+		RightTurn?.SetActive(false);
+		LeftTurn?.SetActive(false);
 		iTween.ScaleFrom(UImanager.instance.MiddleRedBar.gameObject, iTween.Hash("x", 3f, "time", 1.8f, "easeType", "easeOutQuad"));
 		yield return new WaitForSeconds(1.82f);
 		Camera.main.GetComponent<AudioSource>().pitch = 1f;
 		fastRun = false;
-		RightTurn.SetActive(true);
-		LeftTurn.SetActive(true);
+		RightTurn?.SetActive(true);
+		LeftTurn?.SetActive(true);
 
 		speed = Currentspeed;
 		animSpeed = CurrentAnimSpeed;

@@ -55,6 +55,7 @@ namespace UnityEngine
             foreach (var d in destroys.ToArray())
                 if (Due(d.Value)) { destroys.Remove(d); DestroyNow(d.Key); }
             if (pendingLevel >= 0) Load();
+            Input.EndFrame();
         }
 
         // A time is due on the frame nearest to it: summing 1/60 in floats runs a little late.

@@ -18,11 +18,14 @@ namespace UnityEngine
     {
         /// <summary>The keys the host holds down.</summary>
         public static HashSet<KeyCode> held = new HashSet<KeyCode>();
+        static HashSet<KeyCode> heldLastFrame = new HashSet<KeyCode>();
         public static Vector3 acceleration;
         public static Touch[] touches = new Touch[0];
 
         public static int touchCount { get { return touches.Length; } }
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return held.Contains(key) && !heldLastFrame.Contains(key); }
+        internal static void EndFrame() { heldLastFrame = new HashSet<KeyCode>(held); }
 
         public static float GetAxisRaw(string axisName)
         {
