@@ -54,6 +54,10 @@ public class RunTests : Harness
         Assert.True(Obj("rightDisableTurn").GetComponent<BoxCollider>().isTrigger);
         Play("enter disableTurn\nexit disableTurn");
         Assert.False(Obj("rightDisableTurn").GetComponent<BoxCollider>().isTrigger);
+
+        Play("click UImanager.Retart\nwait 0.5\nenter scene1collider\nenter scene3collider\nenter scene2collider\nenter scene1collider\nwait 3");
+        Assert.True(Player.position.z > 0f);
+        Assert.Equal(11, Engine.Objects.Count(go => go.name.StartsWith("car") && go.activeInHierarchy));
     }
 
     [Fact]

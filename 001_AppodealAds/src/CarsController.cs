@@ -19,10 +19,11 @@ public class CarsController : MonoBehaviour
 
     /// <summary>
     /// Activates a random inactive car from index 0 to 10 (integer Random.Range excludes the max)
-    /// and places it at the new track piece.
+    /// and places it at the new track piece; with none of them inactive, no car is placed.
     /// </summary>
     public void createCar2(GameObject EndPoint, GameObject SceneName)
     {
+        if (System.Array.FindIndex(cars, 0, 11, car => !car.activeSelf) < 0) return;
         modelNo = Random.Range(0, 11);
         // An active pick is discarded by drawing again.
         if (cars[modelNo].activeSelf == true) {
