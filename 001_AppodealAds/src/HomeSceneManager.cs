@@ -250,9 +250,7 @@ public class HomeSceneManager : MonoBehaviour {
         // on both screens.
         if (PlayerPrefs.HasKey("TotalBalloons"))
         {
-            string HighScore= (TotalBalloonTextMainPanel.text = PlayerSelectionScreenBalloonCount.text = PlayerPrefs.GetInt("TotalBalloons").ToString());
-            TotalBalloonTextMainPanel.text = HighScore;
-            PlayerSelectionScreenBalloonCount.text = HighScore;
+            TotalBalloonTextMainPanel.text = PlayerSelectionScreenBalloonCount.text = PlayerPrefs.GetInt("TotalBalloons").ToString();
         }
     }
 

@@ -145,7 +145,7 @@ public class Timer : MonoBehaviour {
                 MinInWord = minutes;
                 SecInWord = seconds;
                 // Seconds since local midnight, e.g. 13:05:20 gives 47120.
-                currentTimeforWord = int.Parse(((DateTime.Now.TimeOfDay.Hours * 60) * 60 + (DateTime.Now.TimeOfDay.Minutes * 60) + (DateTime.Now.TimeOfDay.Seconds)).ToString());
+                currentTimeforWord = (DateTime.Now.TimeOfDay.Hours * 60) * 60 + (DateTime.Now.TimeOfDay.Minutes * 60) + (DateTime.Now.TimeOfDay.Seconds);
                 PlayerPrefs.SetInt("currentTimeforWord", currentTimeforWord);
                 // The day of the year lets resume tell whether midnight has passed.
                 PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.DayOfYear);
@@ -169,7 +169,7 @@ public class Timer : MonoBehaviour {
                     currentTimeforWord = PlayerPrefs.GetInt("currentTimeforWord");
                 }
 
-                ResumeTimeforWord = int.Parse(((DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + (DateTime.Now.TimeOfDay.Seconds)).ToString());
+                ResumeTimeforWord = (DateTime.Now.TimeOfDay.Hours * 60 * 60) + (DateTime.Now.TimeOfDay.Minutes * 60) + (DateTime.Now.TimeOfDay.Seconds);
 
                 // Same day: the elapsed seconds are split into h/m/s and taken from the saved
                 // fields, e.g. 3725 s takes 1 h, 2 min and 5 s. The fields may go negative and are
