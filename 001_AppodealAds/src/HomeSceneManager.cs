@@ -37,7 +37,7 @@ public class HomeSceneManager : MonoBehaviour {
 
     public Text MissionReward;
     public static HomeSceneManager instance;
-    private int MissionBalloonReward;
+    private int MissionBalloonRewardIndex;
     public GameObject RewardsPanel;
     public GameObject pop_up;
 
@@ -276,10 +276,10 @@ public class HomeSceneManager : MonoBehaviour {
             // The integer Random.Range excludes its upper bound, so this gives 0 to 3 and always
             // stays inside balloonRewards. Example: index 2 gives 150, and a total of 1000 becomes
             // 1150.
-            MissionBalloonReward = Random.Range(0, 4);  //getting a random index from rewards to show and add to the total possession
-            MissionReward.text = "You won " + balloonRewards[MissionBalloonReward] + " Balloons"; //showing the same on dialog
+            MissionBalloonRewardIndex = Random.Range(0, 4);  //getting a random index from rewards to show and add to the total possession
+            MissionReward.text = "You won " + balloonRewards[MissionBalloonRewardIndex] + " Balloons"; //showing the same on dialog
             // GetInt returns 0 when the key is missing, so a first gift starts from zero.
-            TotalBalloonscountThoughoutGame = PlayerPrefs.GetInt("TotalBalloons") + balloonRewards[MissionBalloonReward];
+            TotalBalloonscountThoughoutGame = PlayerPrefs.GetInt("TotalBalloons") + balloonRewards[MissionBalloonRewardIndex];
             PlayerPrefs.SetInt("TotalBalloons", TotalBalloonscountThoughoutGame);
 
             // Keeps the reward message visible for 3 seconds before the panel closes.

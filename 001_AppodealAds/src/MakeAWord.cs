@@ -28,8 +28,8 @@ public class MakeAWord : MonoBehaviour {
 	IEnumerator coroutineToStop;
 	void Update()
 	{
-		Texture Letter = Resources.Load(letter) as Texture;
-		characterOfWord.GetComponent<Renderer>().sharedMaterial.mainTexture = Letter;
+		Texture letterTexture = Resources.Load(letter) as Texture;
+		characterOfWord.GetComponent<Renderer>().sharedMaterial.mainTexture = letterTexture;
 		if(HomeSceneManager.WordDayCompleted)
 		{
 			WordToMakeId++;
@@ -55,9 +55,9 @@ public class MakeAWord : MonoBehaviour {
 
 	public void letterToIlluminate(int y)
 	{
-		string letterToIlluminate1 = WordFromXmlScript.Substring(0, y);
-		string letterToIlluminate2 = WordFromXmlScript.Substring(y);
-		MakeAword.text = "<color=white>"+ letterToIlluminate1 + "</color>" + letterToIlluminate2;
+		string collectedLetters = WordFromXmlScript.Substring(0, y);
+		string lettersToCollect = WordFromXmlScript.Substring(y);
+		MakeAword.text = "<color=white>"+ collectedLetters + "</color>" + lettersToCollect;
 	}
 
 	public void letterCollected()

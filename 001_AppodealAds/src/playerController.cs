@@ -550,15 +550,15 @@ public class playerController : MonoBehaviour
 	public IEnumerator MakePlayerImmortal()
 	{
 		fastRun = true;
-		GameObject tempTargeted;
-		tempTargeted = (GameObject)Instantiate(Resources.Load ("Particles/Player_Shield") as GameObject);
-		tempTargeted.transform.parent = animal[0].transform;
-		tempTargeted.transform.position = new Vector3 (SelectedPlayer.transform.position.x, SelectedPlayer.transform.position.y + 0.23f, SelectedPlayer.transform.position.z);
-		tempTargeted.GetComponent<ParticleSystem>().Play();
+		GameObject Shield_Particle;
+		Shield_Particle = (GameObject)Instantiate(Resources.Load ("Particles/Player_Shield") as GameObject);
+		Shield_Particle.transform.parent = animal[0].transform;
+		Shield_Particle.transform.position = new Vector3 (SelectedPlayer.transform.position.x, SelectedPlayer.transform.position.y + 0.23f, SelectedPlayer.transform.position.z);
+		Shield_Particle.GetComponent<ParticleSystem>().Play();
 		iTween.ScaleFrom(UImanager.instance.MiddleRedBar.gameObject, iTween.Hash("x", 3f, "time", 9f, "easeType", "easeOutQuad"));
 		yield return new WaitForSeconds(9f);
-		tempTargeted.GetComponent<ParticleSystem>().Stop();
-		Destroy(tempTargeted.gameObject, 3f);	
+		Shield_Particle.GetComponent<ParticleSystem>().Stop();
+		Destroy(Shield_Particle.gameObject, 3f);	
 		PowerUpCollected = false;
 		fastRun = false;
 	}
