@@ -45,7 +45,8 @@ public abstract class Harness
     protected static GameObject[] All(string name) { return Engine.Objects.Where(go => go.name == name).ToArray(); }
     protected static bool Active(string name) { return All(name).Any(go => go.activeInHierarchy); }
     protected static string Text(string name) { return Obj(name).GetComponent<Text>().text; }
-    protected static GameObject ActiveCar() { return Engine.Objects.First(go => go.name.StartsWith("car") && go.activeInHierarchy); }
+    protected static GameObject[] ActiveCars() { return Engine.Objects.Where(go => go.name.StartsWith("car") && go.activeInHierarchy).ToArray(); }
+    protected static GameObject ActiveCar() { return ActiveCars().First(); }
     protected static Transform Player { get { return Obj("Player").transform; } }
     protected string Said { get { return output.ToString(); } }
 

@@ -38,7 +38,7 @@ public class RunTests : Harness
         Play("wait 2.5\nenter scene2collider\nwait 2.2");
         Assert.Equal(60f, Obj("scene1").transform.position.z, 3);
         Assert.Equal(3, All("balloon(Clone)").Count(balloon => balloon.transform.parent == null));
-        Assert.Equal(3, Engine.Objects.Count(go => go.name.StartsWith("car") && go.activeInHierarchy));
+        Assert.Equal(3, ActiveCars().Length);
 
         Play("enter turnDetector\nwait 0.05");
         Assert.True(Active("hint turn"));
@@ -57,7 +57,7 @@ public class RunTests : Harness
 
         Play("click UImanager.Retart\nwait 0.5\nenter scene1collider\nenter scene3collider\nenter scene2collider\nenter scene1collider\nwait 3");
         Assert.True(Player.position.z > 0f);
-        Assert.Equal(11, Engine.Objects.Count(go => go.name.StartsWith("car") && go.activeInHierarchy));
+        Assert.Equal(11, ActiveCars().Length);
     }
 
     [Fact]
